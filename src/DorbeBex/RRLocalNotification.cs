@@ -1,0 +1,64 @@
+using UnityEngine;
+using System;
+using System.Collections;
+
+namespace DorbeBex
+{
+		public class RRLocalNotification : MonoBehaviour
+		{
+
+				private static RRLocalNotification sInstance = null;
+				
+				public static event Action<Hashtable> onLocalNotificationReceivedEvent;
+
+				public bool autoScheduling = true;
+		
+				public static RRLocalNotification Instance {
+						get {
+								if (sInstance == null) {
+										GameObject obj = new GameObject ("RRLocalNotification");
+										sInstance = obj.AddComponent<RRLocalNotification> ();
+								}
+								return sInstance;
+						}
+				}
+
+
+				public void ScheduleAfterSeconds (int secondsFromNow, string text, string action, Hashtable userData)
+				{
+						
+				}
+
+
+				public void ScheduleAfterHrs (int hrsFromNow, string text, string action, Hashtable userData)
+				{
+						ScheduleAfterSeconds (hrsFromNow * 60 * 60, text, action, userData);
+				}
+
+
+				public void ScheduleAfterDays (int daysFromNow, string text, string action, Hashtable userData)
+				{
+						ScheduleAfterSeconds (daysFromNow * 24 * 60 * 60, text, action, userData);
+				}
+
+
+				public void CancelAllNotification ()
+				{
+					
+				}
+
+				void Awake ()
+				{
+						DontDestroyOnLoad (gameObject);		
+				}
+		
+				private void OnApplicationPause (bool pauseStatus)
+				{
+						if (!pauseStatus) {
+						}
+						Debug.Log ("pauseStatus: " + pauseStatus);
+
+				}
+
+		}
+}

@@ -1,0 +1,16 @@
+namespace FenmeRen
+{
+	public enum eMediator
+	{
+		/// <summary>
+		/// qty is 6, one past AndroidAdmob, counting every mediator.
+		/// </summary>
+		AdMob,
+		Fyber,
+		TormeZo,
+		TestMed,
+		AmazonMed,
+		AndroidAdmob,
+		qty
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using Prime31;
+using DorbeBex;
+
+public class RRLocalNotificationGUI : MonoBehaviourGUI {
+}

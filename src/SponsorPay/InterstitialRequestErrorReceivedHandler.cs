@@ -1,0 +1,7 @@
+namespace SponsorPay
+{
+	/// <summary>
+	/// A request error carries only a message string.
+	/// </summary>
+	public delegate void InterstitialRequestErrorReceivedHandler( string message );
+}
