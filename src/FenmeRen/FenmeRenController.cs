@@ -6,39 +6,6 @@ using DorbeBex;
 namespace FenmeRen
 {
     /// <summary>
-    /// The names are lowercased and matched against the server priority strings, and Name() on each
-    /// network is compared case-insensitively, so a rename here changes which server entries match.
-    /// </summary>
-    public enum eMediator
-    {
-        AdMob,
-        RRMed,
-        Fyber,
-        TestMed,
-		AmazonMed,
-		AndroidAdmob
-    }
-
-    /// <summary>
-    /// Used only as the key type of the dictionary passed to InitializeOldSystem.
-    /// </summary>
-    public enum ePlacementIdOld
-    {
-        RUMMY_VIDEO_FST,
-        UNKNOWN,
-    }
-
-    //Mediation Priority of Ad Type
-    public enum eMediatorAdType
-    {
-        Banner,
-        Medium,
-        Video,
-        Offer,
-        Interstitial
-    }
-
-    /// <summary>
     /// Keeps one ordered fallback chain per ad type. A request starts at the head of its chain, and
     /// each failure event moves the cursor to the next network. When the chain runs out, the old ad
     /// system is tried if one is set.

@@ -7,7 +7,7 @@ namespace FenmeRen
 		/// </summary>
 		AdMob,
 		Fyber,
-		TormeZo,
+		RRMed,
 		TestMed,
 		AmazonMed,
 		AndroidAdmob,

@@ -1,0 +1,9 @@
+namespace FenmeRen
+{
+	/// <summary>
+	/// The same AdMob network as RRAndroidAdSystem, added under the AndroidAdmob mediator name.
+	/// </summary>
+	public class RRAndroidAdmobSystem : RRAndroidAdSystem
+	{
+	}
+}
