@@ -1,13 +1,19 @@
 // The start: does the host's part that Unity does on a device. It sets the device, builds the
 // scene's GameObjects with the project's components, plays frames and prints what happened.
 using System;
+using System.Collections;
+using System.Net;
+using System.Net.Sockets;
 using DorbeBex;
+using FenmeRen;
 using UnityEngine;
 
 public static class Program
 {
     public static void Main(string[] args)
     {
+        string server = StartGameServer(args.Length > 0 ? args[0] : "stubs/GameServer/www");
+
         Application.platform = RuntimePlatform.Android;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Screen.width = 1280;
@@ -30,5 +36,40 @@ public static class Program
         Engine.PlayFrame();
 
         Console.WriteLine("Image effect enabled: " + effect.enabled);
+
+        // A game script's ad set-up: AdMob has no banner unit here, so the banner fails over.
+        FenmeRenController ads = new GameObject("FenmeRen").AddComponent<FenmeRenController>();
+        Engine.PlayFrame();
+        Hashtable fyber = new Hashtable();
+        fyber["app_id"] = "demo-app";
+        fyber["token"] = "demo-token";
+        ads.AddMediator(eMediator.Fyber, fyber);
+        Hashtable admob = new Hashtable();
+        admob["banner_id"] = string.Empty;
+        admob["interstitial_id"] = "demo-interstitial";
+        ads.AddMediator(eMediator.AdMob, admob);
+        ads.AddMediator(eMediator.TestMed, null);
+        ads.rewardReceivedEvent += amount => Console.WriteLine("Reward received: " + amount);
+        Engine.PlayFrame();
+        ads.StartMediation(server + "mediation/", "demo-publisher");
+        Engine.PlayFrame();
+        ads.ShowBannerAd();
+        ads.RequestRichMedia();
+        Engine.PlayFrames(2);
+        Console.WriteLine("Banner served by: " + ads.CurrentBannerMediator.Name());
+        if (ads.IsVideoAdLoaded())
+            ads.ShowVideoAd();
+        Engine.PlayFrames(2);
+        Console.WriteLine("Interstitial shown: " + ads.ShowFullScreenAd());
+    }
+
+    private static string StartGameServer(string folder)
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        GameServer.Start(port, folder);
+        return "http://127.0.0.1:" + port + "/";
     }
 }

@@ -77,8 +77,7 @@ namespace FenmeRen
         private string m_serverPubId = string.Empty;
 
         /// <summary>
-        /// Nothing in this class assigns this field, so every fallback to it is skipped unless it
-        /// is set elsewhere.
+        /// Set by InitializeOldSystem; until then every fallback to it is skipped.
         /// </summary>
         private RRAdSystemOld oldAdSystem;
 
@@ -142,6 +141,8 @@ namespace FenmeRen
 
         public void InitializeOldSystem(string request, Dictionary<ePlacementIdOld, string> oldPlacement)
         {
+            oldAdSystem = gameObject.AddComponent<RRAdSystemOld>();
+            oldAdSystem.Initialize(request, oldPlacement);
             Debug.Log("Old mediation system Initialized!");
         }
 
@@ -785,9 +786,10 @@ namespace FenmeRen
                             Hashtable extraData = statusData["extra"] as Hashtable;
 
                             string amount = extraData["reward_amount"] as string;
-                            // If "reward_amount" is missing or not a number, TryParse sets
-                            // m_amount to 0, so the reward becomes 0 rather than staying at 250.
-                            int.TryParse(amount, out m_amount);
+                            // A missing or non-numeric "reward_amount" keeps the current amount.
+                            int parsedAmount;
+                            if (int.TryParse(amount, out parsedAmount))
+                                m_amount = parsedAmount;
                         }
 
                         Debug.Log("<color=green>Mediation list updated by server!</color>");
@@ -973,8 +975,10 @@ namespace FenmeRen
             }
             else
             {
-                // The offer request ends here without raising offerRequestFailedEevent.
                 Debug.Log("There is no mediator to reqeut offer wall!");
+
+                if (offerRequestFailedEevent != null)
+                    offerRequestFailedEevent();
             }
         }
 

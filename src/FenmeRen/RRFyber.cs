@@ -321,9 +321,9 @@ namespace FenmeRen
 				sponsorPayPlugin.LaunchOfferWall(null);
 			}
 			
-			// Returns whether any native exception has been seen since start, not whether the wall
-			// opened; the flag is never reset.
-			return m_hasAnyNativeError;
+			// Shown when the wall was launched and no native exception has been seen since start;
+			// the flag is never reset.
+			return sponsorPayPlugin != null && !m_hasAnyNativeError;
 		}
 		
 		public bool HasOfferLoaded()

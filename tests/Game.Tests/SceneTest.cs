@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -30,6 +33,20 @@ namespace Game.Tests
         {
             Prime31.AbstractManager.initialize(manager);
             GameObject.Find(manager.ToString()).SendMessage(method, value);
+        }
+
+        // The game server stand-in, on a free port over a folder of its own.
+        protected static readonly string ServerFolder = Directory.CreateTempSubdirectory("gameserver").FullName;
+        protected static readonly string ServerUrl = StartServer();
+
+        private static string StartServer()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            GameServer.Start(port, ServerFolder);
+            return "http://127.0.0.1:" + port + "/";
         }
 
         protected static T Manager<T>() where T : Prime31.AbstractManager

@@ -1,7 +1,8 @@
 // Stand-in for Prime31's AdMob plug-in for Android (AdMobAndroid, AdMobAndroidManager): an ad
 // service where a banner or an interstitial loads for a non-empty ad unit id and fails for an empty
-// one. Not the plug-in.
+// one, answering on the next frame as the native side does. Not the plug-in.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Prime31
@@ -15,13 +16,14 @@ namespace Prime31
 
         public static void createBanner(string adUnitId, AdMobAndroidAd type)
         {
+            AdMobAndroidManager s = service;
             if (string.IsNullOrEmpty(adUnitId))
             {
-                service.failedToReceiveAd("No ad unit id for the " + type + " banner");
+                s.m_answers.Add(() => s.failedToReceiveAd("No ad unit id for the " + type + " banner"));
                 return;
             }
-            service.banner = type.ToString();
-            service.receivedAd(string.Empty);
+            s.banner = type.ToString();
+            s.m_answers.Add(() => s.receivedAd(string.Empty));
         }
 
         public static void destroyBanner()
@@ -31,13 +33,12 @@ namespace Prime31
 
         public static void requestInterstitial(string adUnitId)
         {
-            if (string.IsNullOrEmpty(adUnitId))
-            {
-                service.interstitialFailedToReceiveAd("No ad unit id for the interstitial");
-                return;
-            }
-            service.m_interstitialReady = true;
-            service.interstitialReceivedAd(string.Empty);
+            AdMobAndroidManager s = service;
+            s.m_interstitialReady = !string.IsNullOrEmpty(adUnitId);
+            if (s.m_interstitialReady)
+                s.m_answers.Add(() => s.interstitialReceivedAd(string.Empty));
+            else
+                s.m_answers.Add(() => s.interstitialFailedToReceiveAd("No ad unit id for the interstitial"));
         }
 
         public static bool isInterstitialReady()
@@ -48,10 +49,11 @@ namespace Prime31
         // The interstitial is shown once; the user closing it dismisses it.
         public static void displayInterstitial()
         {
-            if (!service.m_interstitialReady)
+            AdMobAndroidManager s = service;
+            if (!s.m_interstitialReady)
                 return;
-            service.m_interstitialReady = false;
-            service.interstitialDismissingScreen(string.Empty);
+            s.m_interstitialReady = false;
+            s.m_answers.Add(() => s.interstitialDismissingScreen(string.Empty));
         }
     }
 
@@ -63,9 +65,19 @@ namespace Prime31
         public static event Action<string> interstitialFailedToReceiveAdEvent;
         public static event Action interstitialDismissingScreenEvent;
 
-        // The service's side: the banner on screen and whether an interstitial waits.
+        // The service's side: the banner on screen, whether an interstitial waits, and the answers
+        // to deliver on the next frame.
         public string banner;
         internal bool m_interstitialReady;
+        internal readonly List<Action> m_answers = new List<Action>();
+
+        void Update()
+        {
+            Action[] answers = m_answers.ToArray();
+            m_answers.Clear();
+            foreach (Action answer in answers)
+                answer();
+        }
 
         public void receivedAd(string empty)
         {

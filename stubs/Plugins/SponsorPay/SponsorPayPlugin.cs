@@ -47,8 +47,6 @@ namespace SponsorPay
         private double m_balance;
         private double m_reported;
         private int m_transactions;
-        private bool m_showRewardNotification = true;
-        private bool m_showVCSNotifications = true;
 
         public string Start(string appId, string userId, string securityToken)
         {
@@ -143,14 +141,13 @@ namespace SponsorPay
             m_answers.Add(() => { if (OnOfferWallResultReceived != null) OnOfferWallResultReceived(result); });
         }
 
+        // The SDK's own toasts are drawn by the device; there is nothing to draw here.
         public void ShowBrandEngageRewardNotification(bool showNotification)
         {
-            m_showRewardNotification = showNotification;
         }
 
         public void ShowVCSNotifications(bool showNotification)
         {
-            m_showVCSNotifications = showNotification;
         }
     }
 }
