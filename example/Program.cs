@@ -61,6 +61,23 @@ public static class Program
             ads.ShowVideoAd();
         Engine.PlayFrames(2);
         Console.WriteLine("Interstitial shown: " + ads.ShowFullScreenAd());
+
+        // Store, sharing and game services, as a game script uses them once they have started.
+        RRIAPHandler store = RRIAPHandler.Instance;
+        RRSocialSharing social = RRSocialSharing.Instance;
+        RRNativeGameTool games = RRNativeGameTool.Instance;
+        Engine.PlayFrame();
+        RRIAPHandler.productPurchasedFailEvent += () => Console.WriteLine("Purchase not completed");
+        store.InitializeIAP(new[] { "coins" }, new string[0], null, "demo-key");
+        store.PurchaseProduct("coins");
+        RRSocialSharing.socialSharedEvent += type => Console.WriteLine("Shared on " + type);
+        social.InitializeSocialSharing("demo-key", "demo-secret");
+        Hashtable message = new Hashtable();
+        message[eSocialMessageKeys.Message.ToString()] = "New high score!";
+        social.SharePost(message, eSocialType.Twitter);
+        RRNativeGameTool.loggedInEvent += () => Console.WriteLine("Signed in to game services");
+        games.Login();
+        games.ReportLeaderboardScore(1200, "demo-leaderboard");
     }
 
     private static string StartGameServer(string folder)

@@ -146,16 +146,24 @@ namespace DorbeBex
 				                          purchases.Count, skus.Count));
 						Prime31.Utils.logObject (purchases);
 						Prime31.Utils.logObject (skus);
+						foreach (GoogleSkuInfo sku in skus) {
+								productInfo [sku.productId] = sku.price;
+						}
 						foreach (GooglePurchase purchase in purchases) {
 								FulFillIAB(purchase);
 						}
-
+						if (productRestoredEvent != null) {
+								productRestoredEvent ();
+						}
 				}
 
 
 				private void queryInventoryFailedEvent (string error)
 				{
 						Debug.Log ("queryInventoryFailedEvent: " + error);
+						if (productRestorFailedEvent != null) {
+								productRestorFailedEvent ();
+						}
 				}
 
 

@@ -56,6 +56,9 @@ namespace DorbeBex
 
 				public void ResetAchievements ()
 				{
+						if (notAvailableEvent != null) {
+								notAvailableEvent ();
+						}
 				}
 	
 				public void ReportAchievements (string id)
@@ -151,12 +154,14 @@ namespace DorbeBex
 				private void authenticationSucceededEvent (string param)
 				{
 						Debug.Log ("authenticationSucceededEvent: " + param);
+						playerAuthenticated ();
 				}
 
 
 				private void authenticationFailedEvent (string error)
 				{
 						Debug.Log ("authenticationFailedEvent: " + error);
+						playerFailedToAuthenticate (error);
 				}
 
 

@@ -98,11 +98,21 @@ namespace DorbeBex
 						socialMessage = message;
 
 						if (socialType == eSocialType.Facebook) {
-								
+								if(FacebookAndroid.isSessionValid()){
+										PostImageAtFacebook();
+								}else{
+										isLogging = true;
+										string[] permissions = {"email"};
+										FacebookAndroid.loginWithReadPermissions (permissions);
+								}
 						}else if(socialType == eSocialType.Twitter){
-								
+								if(TwitterAndroid.isLoggedIn()){
+										PostImageAtTwitter();
+								}else{
+										TwitterAndroid.showLoginDialog (false);
+								}
 						}else if(socialType == eSocialType.Email){
-								
+								EtceteraAndroid.showEmailComposer("", socialMessage[eSocialMessageKeys.EmailSubject.ToString()] as string, socialMessage[eSocialMessageKeys.EmailBody.ToString()] as string, true, imagePath);
 						}
 				}
 
@@ -143,9 +153,10 @@ namespace DorbeBex
 								}
 								return;
 						}
-				
+						Facebook.instance.postImage(File.ReadAllBytes(imagePath), socialMessage[eSocialMessageKeys.Message.ToString()] as string, onFacebookPostHandler);
 				}
 				private void PostImageAtTwitter(){
+						TwitterAndroid.postStatusUpdate(socialMessage[eSocialMessageKeys.Message.ToString()] as string, File.ReadAllBytes(imagePath));
 				}
 				#endregion Methods
 
@@ -169,6 +180,8 @@ namespace DorbeBex
 						TwitterManager.loginFailedEvent 												+= loginFailed;
 						TwitterManager.requestDidFinishEvent 									+= requestDidFinishEvent;
 						TwitterManager.requestDidFailEvent 										+= requestDidFailEvent;
+						
+						EtceteraAndroidManager.mailComposerFinishedEvent 					+= mailComposerFinished;
 				}
 			
 				#endregion
@@ -193,6 +206,7 @@ namespace DorbeBex
 				
 				private void onFacebookPermissionHandler(string error, object result)
 				{
+						isLogging = false;
 						if (error != null) {
 								Debug.LogError (error);
 								if(socialSharedFailEvent != null){
@@ -200,6 +214,14 @@ namespace DorbeBex
 								}
 						} else {
 							Prime31.Utils.logObject (result);
+								switch (shareType) {
+										case eSharingType.SharingPost:
+												PostFacebookMeesage();
+												break;
+										case eSharingType.SharingIamge:
+												PostImageAtFacebook();
+												break;
+								}
 						}
 				}
 				
@@ -239,12 +261,18 @@ namespace DorbeBex
 				void dialogCompletedWithUrlEvent (string url)
 				{
 						Debug.Log ("dialogCompletedWithUrlEvent: " + url);
+						if(socialSharedEvent != null){
+								socialSharedEvent(eSocialType.Facebook);
+						}
 				}
 				
 				
 				void dialogFailedEvent (P31Error error)
 				{
 						Debug.Log ("dialogFailedEvent: " + error);
+						if(socialSharedFailEvent != null){
+								socialSharedFailEvent(eSocialType.Facebook,error.message);
+						}
 				}
 				
 				#endregion
