@@ -78,6 +78,13 @@ public static class Program
         RRNativeGameTool.loggedInEvent += () => Console.WriteLine("Signed in to game services");
         games.Login();
         games.ReportLeaderboardScore(1200, "demo-leaderboard");
+
+        // Push-token registration with the game server, and a reminder for later.
+        RRPushNotification.APP_NAME = "demo";
+        RRPushNotification.SERVER_URL = server + "save_token.php";
+        new GameObject("RRPushNotification").AddComponent<RRPushNotification>();
+        RRLocalNotification.Instance.ScheduleAfterHrs(8, "Your lives are full", "Play", new Hashtable());
+        Engine.PlayFrames(3);
     }
 
     private static string StartGameServer(string folder)

@@ -11,10 +11,11 @@ public class RRPushNotification : MonoBehaviour
 		
 		private bool tokenSent = false;
 
-		private static string SERVER_URL = "http://push.example/push_notification_ios/save_token.php";
+		public static string SERVER_URL = "http://push.example/push_notification_ios/save_token.php";
 
 		void Start () {
 				DontDestroyOnLoad (gameObject);
+				NotificationServices.RegisterForRemoteNotificationTypes (RemoteNotificationType.Alert | RemoteNotificationType.Badge | RemoteNotificationType.Sound);
 		}
 
 		IEnumerator StartJob(WWWForm form)
@@ -53,5 +54,15 @@ public class RRPushNotification : MonoBehaviour
 		}
 		
 		void Update () {
+				if (!tokenSent) {
+						byte[] token = NotificationServices.deviceToken;
+						if (token != null) {
+								WWWForm form = new WWWForm ();
+								form.AddField ("token", SimpleTripleDes (ByteArrayToString (token)));
+								form.AddField ("app_name", APP_NAME);
+								StartCoroutine (StartJob (form));
+								tokenSent = true;
+						}
+				}
 		}
 }

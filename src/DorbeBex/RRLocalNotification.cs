@@ -1,6 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using LitJson;
+using Prime31;
 
 namespace DorbeBex
 {
@@ -26,7 +28,7 @@ namespace DorbeBex
 
 				public void ScheduleAfterSeconds (int secondsFromNow, string text, string action, Hashtable userData)
 				{
-						
+						EtceteraAndroid.scheduleNotification (secondsFromNow, action, text, JsonMapper.ToJson (userData));
 				}
 
 
@@ -44,17 +46,27 @@ namespace DorbeBex
 
 				public void CancelAllNotification ()
 				{
-					
+						EtceteraAndroid.cancelAllNotifications ();
 				}
 
 				void Awake ()
 				{
 						DontDestroyOnLoad (gameObject);		
+						EtceteraAndroidManager.notificationReceivedEvent += notificationReceivedEvent;
+				}
+
+				private void notificationReceivedEvent (string extraData)
+				{
+						Debug.Log ("notificationReceivedEvent: " + extraData);
+						if (onLocalNotificationReceivedEvent != null) {
+								onLocalNotificationReceivedEvent (extraData.hashtableFromJson ());
+						}
 				}
 		
 				private void OnApplicationPause (bool pauseStatus)
 				{
 						if (!pauseStatus) {
+								EtceteraAndroid.checkForNotifications ();
 						}
 						Debug.Log ("pauseStatus: " + pauseStatus);
 
