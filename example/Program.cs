@@ -85,6 +85,14 @@ public static class Program
         new GameObject("RRPushNotification").AddComponent<RRPushNotification>();
         RRLocalNotification.Instance.ScheduleAfterHrs(8, "Your lives are full", "Play", new Hashtable());
         Engine.PlayFrames(3);
+
+        // An Amazon ad test screen: two buttons tapped reach the Java plug-in.
+        new GameObject("AmazonAdUI").AddComponent<AmazonAdUITestApp>();
+        Engine.PlayFrame();
+        Engine.Click("Initialize");
+        Engine.Click("Create 320x50 Banner");
+        Engine.PlayFrame();
+        Console.WriteLine("Calls to the Java plug-ins: " + Engine.DeviceCalls.Count);
     }
 
     private static string StartGameServer(string folder)

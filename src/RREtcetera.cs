@@ -121,9 +121,7 @@ public class RREtcetera
 	{
 		if (Application.platform !=RuntimePlatform.Android) return System.String.Empty;
 		
-		// Java method names are plain strings and must match the plugin exactly; a mismatch fails
-		// only at runtime.
-		string s = _deviceInfoPlugin.Call<string>("DeviceManufac");		
+		string s = _deviceInfoPlugin.Call<string>("DeviceManufacturer");		
 		return s;
 		
 	}
