@@ -180,7 +180,7 @@ namespace DorbeBex
 						TwitterManager.loginFailedEvent 												+= loginFailed;
 						TwitterManager.requestDidFinishEvent 									+= requestDidFinishEvent;
 						TwitterManager.requestDidFailEvent 										+= requestDidFailEvent;
-						
+
 						EtceteraAndroidManager.mailComposerFinishedEvent 					+= mailComposerFinished;
 				}
 			

@@ -11,7 +11,6 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        WindowsEditor,
         WindowsPlayer,
         IPhonePlayer,
         Android
@@ -20,7 +19,6 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
     }
 
@@ -52,7 +50,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time;
-        public static float deltaTime;
     }
 
     public static class Debug
@@ -151,11 +148,6 @@ namespace UnityEngine
             {
                 error = e.GetBaseException().Message;
             }
-        }
-
-        public bool isDone
-        {
-            get { return true; }
         }
     }
 

@@ -237,6 +237,13 @@ namespace UnityEngine
     {
     }
 
+    internal sealed class Invocation
+    {
+        internal MonoBehaviour m_owner;
+        internal string m_methodName;
+        internal float m_time;
+    }
+
     public sealed class Coroutine
     {
         internal MonoBehaviour m_owner;
@@ -261,13 +268,16 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Engine.s_invokes.Add(new KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>(this,
-                new KeyValuePair<string, float>(methodName, Time.time + time)));
+            Invocation invoke = new Invocation();
+            invoke.m_owner = this;
+            invoke.m_methodName = methodName;
+            invoke.m_time = Time.time + time;
+            Engine.s_invokes.Add(invoke);
         }
 
         public void CancelInvoke(string methodName)
         {
-            Engine.s_invokes.RemoveAll(i => i.Key == this && i.Value.Key == methodName);
+            Engine.s_invokes.RemoveAll(i => i.m_owner == this && i.m_methodName == methodName);
         }
     }
 
