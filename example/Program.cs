@@ -2,8 +2,6 @@
 // scene's GameObjects with the project's components, plays frames and prints what happened.
 using System;
 using System.Collections;
-using System.Net;
-using System.Net.Sockets;
 using DorbeBex;
 using FenmeRen;
 using UnityEngine;
@@ -97,10 +95,7 @@ public static class Program
 
     private static string StartGameServer(string folder)
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int port = GameServer.FreePort();
         GameServer.Start(port, folder);
         return "http://127.0.0.1:" + port + "/";
     }

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Specialized;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Web;
 
@@ -19,6 +20,16 @@ public static class GameServer
         }
         Start(int.Parse(args[0]), args[1]);
         Thread.Sleep(Timeout.Infinite);
+    }
+
+    // A port on 127.0.0.1 that nothing listens on now.
+    public static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
     }
 
     public static HttpListener Start(int port, string folder)

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using DorbeBex;
@@ -98,11 +96,7 @@ namespace Game.Tests
         [Fact]
         public void ServerErrorIsLoggedAndNotRetried()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int closedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            RRPushNotification.SERVER_URL = "http://127.0.0.1:" + closedPort + "/save_token.php";
+            RRPushNotification.SERVER_URL = "http://127.0.0.1:" + GameServer.FreePort() + "/save_token.php";
             new GameObject("Push").AddComponent<RRPushNotification>();
             Engine.PlayFrames(4);
             Assert.Single(Engine.Logs, line => line.StartsWith("Registering 3rd party server failed!"));

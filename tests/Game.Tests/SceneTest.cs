@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -41,10 +39,7 @@ namespace Game.Tests
 
         private static string StartServer()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = GameServer.FreePort();
             GameServer.Start(port, ServerFolder);
             return "http://127.0.0.1:" + port + "/";
         }
