@@ -12,7 +12,6 @@ namespace Prime31
     public class GooglePurchase
     {
         public string productId;
-        public string orderId;
 
         public override string ToString()
         {
