@@ -19,6 +19,9 @@ namespace Game.Tests
             RuntimeHelpers.RunClassConstructor(typeof(RRAmazonAd).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(RREtcetera).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(RRMobileAssociatesAmazon).TypeHandle);
+            // The first test of a run would see those lookups and their logs: each test sees only its own.
+            Engine.DeviceCalls.Clear();
+            Engine.Logs.Clear();
         }
 
         public void Dispose()
