@@ -143,19 +143,28 @@ namespace DorbeBex
 						}
 				}
 				private string imagePath = string.Empty;
-				private void PostImageAtFacebook(){
-						//FaceBook
-
+				private bool HasScreenshot(eSocialType type){
 						if(!File.Exists(imagePath)){
 								UnityEngine.Debug.LogError("there is no screenshot avaialable at path: " + imagePath);
 								if(socialSharedFailEvent != null){
-										socialSharedFailEvent(eSocialType.Facebook,"there is no screenshot avaialable at path: " + imagePath);
+										socialSharedFailEvent(type,"there is no screenshot avaialable at path: " + imagePath);
 								}
+								return false;
+						}
+						return true;
+				}
+				private void PostImageAtFacebook(){
+						//FaceBook
+
+						if(!HasScreenshot(eSocialType.Facebook)){
 								return;
 						}
 						Facebook.instance.postImage(File.ReadAllBytes(imagePath), socialMessage[eSocialMessageKeys.Message.ToString()] as string, onFacebookPostHandler);
 				}
 				private void PostImageAtTwitter(){
+						if(!HasScreenshot(eSocialType.Twitter)){
+								return;
+						}
 						TwitterAndroid.postStatusUpdate(socialMessage[eSocialMessageKeys.Message.ToString()] as string, File.ReadAllBytes(imagePath));
 				}
 				#endregion Methods

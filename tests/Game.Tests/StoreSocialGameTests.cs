@@ -146,6 +146,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TwitterImageMissingAfterLoginFails()
+        {
+            Social().ShareImage("/no/such/image.png", Message(), eSocialType.Twitter);
+            Assert.Equal(new[] { "failed Twitter: there is no screenshot avaialable at path: /no/such/image.png" }, events);
+            Assert.Empty(Manager<TwitterManager>().tweets);
+        }
+
+        [Fact]
         public void EmailComposerCarriesTheMessageAndImage()
         {
             RRSocialSharing social = Social();
