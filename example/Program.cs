@@ -67,7 +67,7 @@ public static class Program
         Engine.PlayFrame();
         RRIAPHandler.productPurchasedFailEvent += () => Console.WriteLine("Purchase not completed");
         store.InitializeIAP(new[] { "coins" }, new string[0], null, "demo-key");
-        store.PurchaseProduct("coins");
+        DorbeBexs.GetInstance().IAP.PurchaseProduct("coins");
         RRSocialSharing.socialSharedEvent += type => Console.WriteLine("Shared on " + type);
         social.InitializeSocialSharing("demo-key", "demo-secret");
         Hashtable message = new Hashtable();

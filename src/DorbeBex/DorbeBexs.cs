@@ -51,9 +51,15 @@ namespace DorbeBex
                 Destroy(this.gameObject);
             }
 
-            m_twitter = AddPlugin<RRTwitter>() as RRTwitter;
-            m_screen  = AddPlugin<RRScreen>() as RRScreen;
-            m_iap     = AddPlugin<RRIAP>() as RRIAP;
+            // Android has its own Twitter and store; a Windows Store app window can be resized.
+            RuntimePlatform platform = Application.platform;
+            bool android = platform == RuntimePlatform.Android;
+            bool windowsStoreApp = platform == RuntimePlatform.MetroPlayerX86 || platform == RuntimePlatform.MetroPlayerX64 ||
+                                   platform == RuntimePlatform.MetroPlayerARM;
+
+            m_twitter = (android ? AddPlugin<RRTwitterAndroid>() : AddPlugin<RRTwitter>()) as RRTwitter;
+            m_screen  = (windowsStoreApp ? AddPlugin<RRScreenWindowsApp>() : AddPlugin<RRScreen>()) as RRScreen;
+            m_iap     = (android ? AddPlugin<RRIAPHandler>() : AddPlugin<RRIAP>()) as RRIAP;
         }
 
         

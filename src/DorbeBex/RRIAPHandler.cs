@@ -2,10 +2,12 @@ using UnityEngine;
 using Prime31;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using LitJson;
 
 namespace DorbeBex
 {
-		public class RRIAPHandler : MonoBehaviour
+		public class RRIAPHandler : RRIAP
 		{
 				#region INITIALIZE
 				
@@ -14,6 +16,9 @@ namespace DorbeBex
 				public static RRIAPHandler Instance
 				{
 						get {
+								if (sInstance == null && DorbeBexs.GetInstance () != null) {
+										sInstance = DorbeBexs.GetInstance ().IAP as RRIAPHandler;
+								}
 								if (sInstance == null) {
 										GameObject obj = new GameObject ("RRIAPHandler");
 										sInstance = obj.AddComponent<RRIAPHandler> ();
@@ -57,7 +62,7 @@ namespace DorbeBex
 						
 				}
 				
-				public void PurchaseProduct (string productIdentifier,int qty = 1) {
+				public override void PurchaseProduct (string productIdentifier,int qty = 1) {
 						GoogleIAB.purchaseProduct (productIdentifier);	
 				}
 				
@@ -70,6 +75,13 @@ namespace DorbeBex
 								return productInfo [productId];
 						} 
 						return string.Empty;
+				}
+
+				public override void LoadTestProducts (string filename) {
+						Dictionary<string,string> prices = JsonMapper.ToObject<Dictionary<string,string>> (File.ReadAllText (filename));
+						foreach (KeyValuePair<string,string> price in prices) {
+								productInfo [price.Key] = price.Value;
+						}
 				}
 
 				//Unity life cycle
@@ -115,6 +127,9 @@ namespace DorbeBex
 								if (productPurchasedEvent != null) {
 										productPurchasedEvent (purchase.productId, currentPurchaseTimes);
 								}
+								if (OnProductPurchasedEvent != null) {
+										OnProductPurchasedEvent (purchase.productId, currentPurchaseTimes);
+								}
 						} else {
 								GoogleIAB.consumeProduct (purchase.productId);
 						}
@@ -155,6 +170,9 @@ namespace DorbeBex
 						if (productRestoredEvent != null) {
 								productRestoredEvent ();
 						}
+						if (OnProductRestoredEvent != null) {
+								OnProductRestoredEvent ();
+						}
 				}
 
 
@@ -163,6 +181,9 @@ namespace DorbeBex
 						Debug.Log ("queryInventoryFailedEvent: " + error);
 						if (productRestorFailedEvent != null) {
 								productRestorFailedEvent ();
+						}
+						if (OnProductRestorFailedEvent != null) {
+								OnProductRestorFailedEvent ();
 						}
 				}
 
@@ -190,8 +211,16 @@ namespace DorbeBex
 								if (productPurchasedCancelEvent != null) {
 										productPurchasedCancelEvent (); 
 								}
-						} else if (productPurchasedFailEvent != null) {
-								productPurchasedFailEvent ();
+								if (OnProductPurchasedCancelEvent != null) {
+										OnProductPurchasedCancelEvent ();
+								}
+						} else {
+								if (productPurchasedFailEvent != null) {
+										productPurchasedFailEvent ();
+								}
+								if (OnProductPurchasedFailEvent != null) {
+										OnProductPurchasedFailEvent ();
+								}
 						}
 				}
 
@@ -204,6 +233,9 @@ namespace DorbeBex
 						if (productPurchasedEvent != null) {
 								productPurchasedEvent (purchase.productId,currentPurchaseTimes); 
 						}
+						if (OnProductPurchasedEvent != null) {
+								OnProductPurchasedEvent (purchase.productId,currentPurchaseTimes);
+						}
 				}
 
 
@@ -212,6 +244,9 @@ namespace DorbeBex
 						Debug.Log ("consumePurchaseFailedEvent: " + error);
 						if (productPurchasedFailEvent != null) {
 								productPurchasedFailEvent ();
+						}
+						if (OnProductPurchasedFailEvent != null) {
+								OnProductPurchasedFailEvent ();
 						}
 				}
 

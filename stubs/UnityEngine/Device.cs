@@ -13,7 +13,10 @@ namespace UnityEngine
     {
         WindowsPlayer,
         IPhonePlayer,
-        Android
+        Android,
+        MetroPlayerX86,
+        MetroPlayerX64,
+        MetroPlayerARM
     }
 
     public enum NetworkReachability

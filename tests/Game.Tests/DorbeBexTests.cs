@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using DorbeBex;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
@@ -9,6 +13,7 @@ namespace Game.Tests
         [Fact]
         public void FirstDorbeBexsIsKeptWithItsPluginsAndASecondIsDropped()
         {
+            Application.platform = RuntimePlatform.IPhonePlayer;
             DorbeBexs first = new GameObject("DorbeBexs").AddComponent<DorbeBexs>();
             Assert.Same(first, DorbeBexs.GetInstance());
             Assert.Same(first.transform, GameObject.Find("DorbeBex.RRTwitter").transform.parent);
@@ -26,6 +31,47 @@ namespace Game.Tests
             Engine.PlayFrame();
             Assert.Same(first, DorbeBexs.GetInstance());
             Assert.True(first.Twitter != null && first.Screen != null && first.IAP != null);
+        }
+
+        [Fact]
+        public void AndroidTwitterAnswersThroughItsEvents()
+        {
+            RRTwitter twitter = new GameObject("DorbeBexs").AddComponent<DorbeBexs>().Twitter;
+            List<string> events = new List<string>();
+            twitter.LoginSuccededEvent += user => events.Add("login " + user);
+            twitter.RequestDidFinishEvent += result => events.Add(JsonMapper.ToJson(result));
+            twitter.RequestDidFailEvent += error => events.Add("failed: " + error);
+            twitter.Init("key", "secret");
+            twitter.PerformPostRequest("Level 2 done");
+            twitter.Login();
+            Assert.True(twitter.IsLoggedIn());
+            twitter.PerformPostRequest("Level 3 done");
+            twitter.PerformGetRequest("statuses/user_timeline.json");
+            twitter.Logout();
+            Assert.False(twitter.IsLoggedIn());
+
+            string user = Environment.UserName;
+            string tweet = "{\"text\":\"Level 3 done\",\"user\":\"" + user + "\"}";
+            Assert.Equal(new[] { "failed: The user is not logged in", "login " + user, tweet,
+                "{\"screen_name\":\"" + user + "\",\"statuses\":[" + tweet + "]}" }, events);
+        }
+
+        [Fact]
+        public void AndroidStoreIsTheIapHandler()
+        {
+            RRIAP iap = new GameObject("DorbeBexs").AddComponent<DorbeBexs>().IAP;
+            Engine.PlayFrame();
+            List<string> events = new List<string>();
+            RRIAP.OnProductRestoredEvent += () => events.Add("restored");
+            RRIAP.OnProductPurchasedFailEvent += () => events.Add("failed");
+            RRIAPHandler.Instance.InitializeIAP(new[] { "coins_100" }, new string[0], null, "public-key");
+            iap.PurchaseProduct("coins_100");
+            Assert.Equal(new[] { "restored", "failed" }, events);
+
+            string prices = Path.GetTempFileName();
+            File.WriteAllText(prices, "{\"coins_100\":\"$0.99\"}");
+            iap.LoadTestProducts(prices);
+            Assert.Equal("$0.99", RRIAPHandler.Instance.GetFormattedPrice("coins_100"));
         }
 
         [Fact]
@@ -50,9 +96,10 @@ namespace Game.Tests
         [Fact]
         public void WindowsAppOverlayShowsBelowTheAspectRatio()
         {
+            Application.platform = RuntimePlatform.MetroPlayerX64;
             Screen.width = 690;
             Screen.height = 1000;
-            RRScreenWindowsApp app = new GameObject("Screen").AddComponent<RRScreenWindowsApp>();
+            RRScreen app = new GameObject("DorbeBexs").AddComponent<DorbeBexs>().Screen;
             GameObject overlay = GameObject.Find("ScreenOverlay_1280(Clone)");
             Assert.Same(app.transform, overlay.transform.parent);
             Assert.True(app.IsScreenError);

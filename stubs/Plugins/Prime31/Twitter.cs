@@ -1,6 +1,6 @@
 // Stand-in for Prime31's Twitter plug-in (TwitterAndroid, TwitterManager): a sign-in service where
 // the login dialog signs in the device's user for an app initialised with its key and secret, and a
-// status is posted only while signed in. Not the plug-in.
+// status is posted or a request answered only while signed in. Not the plug-in.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -30,6 +30,26 @@ namespace Prime31
                 service.loginSucceeded(Environment.UserName);
             else
                 service.loginFailed("Twitter is not initialised with a consumer key and secret");
+        }
+
+        public static void logout()
+        {
+            service.m_username = null;
+        }
+
+        // A signed-in request answers with what the service holds for the user: the user's name and
+        // the statuses the user has posted.
+        public static void performRequest(string methodType, string path, Dictionary<string, string> parameters)
+        {
+            if (!isLoggedIn())
+            {
+                service.requestDidFail("The user is not logged in");
+                return;
+            }
+            Dictionary<string, object> result = new Dictionary<string, object>();
+            result["screen_name"] = service.m_username;
+            result["statuses"] = service.tweets.FindAll(tweet => (string)tweet["user"] == service.m_username);
+            service.requestDidFinish(result);
         }
 
         public static void postStatusUpdate(string status)
