@@ -44,6 +44,8 @@ public class RRPushNotification : MonoBehaviour
 				Tdes.Padding = PaddingMode.Zeros;
 				ICryptoTransform Crypt = Tdes.CreateEncryptor();
 				Ret = Crypt.TransformFinalBlock(Message, 0, Message.Length);
+				Crypt.Dispose();
+				Tdes.Dispose();
 				return ByteArrayToString(Ret);
 		}
 		

@@ -134,6 +134,8 @@ namespace DorbeBex
 								};
 								
 								FacebookAndroid.showFacebookShareDialog( feedParams );
+						}else if(socialSharedFailEvent != null){
+								socialSharedFailEvent(eSocialType.Facebook,"the post needs Message, Link, LinkName, ImageLink and ImageCaption");
 						}
 				}
 
