@@ -51,8 +51,7 @@ public class RREtcetera
 	{
 		if (Application.platform !=RuntimePlatform.Android) return System.String.Empty;
 		
-		string info = _deviceInfoPlugin.Call<string>("getDeviceIMEI");
-		return info;
+		return _deviceInfoPlugin.Call<string>("getDeviceIMEI");
 	}
 	
 	/// <summary>
@@ -62,8 +61,7 @@ public class RREtcetera
 	{
 		if (Application.platform !=RuntimePlatform.Android) return false;
 		
-		bool info = _deviceInfoPlugin.Call<bool>("isTabletDevice");
-		return info;
+		return _deviceInfoPlugin.Call<bool>("isTabletDevice");
 	}
 	
 	/// <summary>
@@ -73,8 +71,7 @@ public class RREtcetera
 	{
 		if (Application.platform !=RuntimePlatform.Android) return System.String.Empty;
 		
-		string info = _deviceInfoPlugin.Call<string>("getCPUInfo");
-		return info;
+		return _deviceInfoPlugin.Call<string>("getCPUInfo");
 	}
 	
 	/// <summary>
@@ -85,8 +82,7 @@ public class RREtcetera
 		// Off Android this is 0, which no real SDK level uses.
 		if (Application.platform !=RuntimePlatform.Android) return 0;
 		
-		int info = _deviceInfoPlugin.Call<int>("OSSDKVersion");
-		return info;
+		return _deviceInfoPlugin.Call<int>("OSSDKVersion");
 	}
 	
 	/// <summary>
@@ -97,8 +93,7 @@ public class RREtcetera
 		// Unlike the other string getters, this returns null rather than empty off Android.
 		if (Application.platform !=RuntimePlatform.Android) return null;
 
-		string info = _deviceInfoPlugin.Call<string>("getIPAddress", true);
-		return info;
+		return _deviceInfoPlugin.Call<string>("getIPAddress", true);
 	}
 	
 		
@@ -109,8 +104,7 @@ public class RREtcetera
 	{
 		if (Application.platform !=RuntimePlatform.Android) return System.String.Empty;
 		
-		string s = _deviceInfoPlugin.Call<string>("DeviceModel");		
-		return s;
+		return _deviceInfoPlugin.Call<string>("DeviceModel");
 		
 	}
 	
@@ -121,8 +115,7 @@ public class RREtcetera
 	{
 		if (Application.platform !=RuntimePlatform.Android) return System.String.Empty;
 		
-		string s = _deviceInfoPlugin.Call<string>("DeviceManufacturer");		
-		return s;
+		return _deviceInfoPlugin.Call<string>("DeviceManufacturer");
 		
 	}
 	
@@ -192,7 +185,6 @@ public class RREtcetera
 	{
 		if (Application.platform !=RuntimePlatform.Android) return false;
 		
-		bool man = _deviceInfoPlugin.Call<bool>("IsGoogleTV");
-		return man;
+		return _deviceInfoPlugin.Call<bool>("IsGoogleTV");
 	}
 }
