@@ -993,12 +993,12 @@ namespace FenmeRen
             Debug.Log("Banner Ad closed by: " + mediator.Name());
         }
 
-        private void HandlerewardReceivedEvent(IFenmeRen arg1, int arg2)
+        private void HandlerewardReceivedEvent(IFenmeRen mediator, int amount)
         {
-            Debug.Log("User should receive reward of " + arg2 + " from " + arg1.Name());
+            Debug.Log("User should receive reward of " + amount + " from " + mediator.Name());
 
             if (rewardReceivedEvent != null)
-                rewardReceivedEvent(arg2);
+                rewardReceivedEvent(amount);
         }
         /// Mediation event handling
     }
